@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class QuitOnClick : MonoBehaviour {
+
+	void OnClick() {
+		Application.Quit();
+	}
+}
