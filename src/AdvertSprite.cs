@@ -14,6 +14,8 @@ public class AdvertSprite : MonoBehaviour
 	void Start()
 	{
 		m_IAS = GameObject.Find("IAS").GetComponent<IAS>();
+		// Takes the wide adverts; the 450-wide ones are the scroll view's.
+		IAS.OnAdReceived += (sender, e) => { if(e.Image.width != 450) { AdvertTexture = e.Image; StoreLink = e.AdInfo.AdUrl; } };
 		if(Application.loadedLevel == 1)
 		{
 			StartCoroutine(m_IAS.GetAdvert ("1", AdSize.Wide));

@@ -23,8 +23,8 @@ public class LevelSelectItem : MonoBehaviour {
 		int highest = PlayerPrefs.GetInt("HighestCompletedLevel", 0);
 
 		// A level is open when the one before it is completed or it is level 0. Highest 3: levels
-		// up to 4 open.
-		if (highest < levelIndex-1 && levelIndex != 0) {
+		// up to 3 open.
+		if (highest < levelIndex && levelIndex != 0) {
 			texture.alpha = 0.5f;
 			toggle.enabled = false;
 			starContainer.SetActive(false);

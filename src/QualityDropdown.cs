@@ -6,9 +6,9 @@ public class QualityDropdown : MonoBehaviour {
 	private UIPopupList mPopupList;
 
 	void Awake() {
-		// The default is names.Length, one past the highest index; the value goes to
+		// The default is the highest quality level, names.Length - 1; the value goes to
 		// SetQualityLevel as it is.
-		QualitySettings.SetQualityLevel(PlayerPrefs.GetInt("SavedQualityLevel", QualitySettings.names.Length));
+		QualitySettings.SetQualityLevel(PlayerPrefs.GetInt("SavedQualityLevel", QualitySettings.names.Length - 1));
 		// get the popup list
 		mPopupList = gameObject.GetComponent<UIPopupList>();
 		// add the items
