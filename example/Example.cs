@@ -20,7 +20,6 @@ public static class Example {
 			if (w.Length == 3 && w[0] == "click") Click(float.Parse(w[1]), float.Parse(w[2]));
 			else if (w.Length == 2 && w[0] == "ui") { GameObject.Find(w[1]).SendMessage("OnClick"); Wait(Step); }
 			else if (w.Length == 2 && w[0] == "wait") Wait(float.Parse(w[1]));
-			else Console.WriteLine("click X Y | ui NAME | wait SECONDS");
 			Print();
 		}
 	}

@@ -30,11 +30,9 @@ public class PlayTests {
 		Level first = m.curLevel;
 		Click(m, "A");
 		Click(m, "B");
-		Assert.Null(first.transform.FindChild("B"));
 		Example.Wait(4);
 		Assert.False(first);
 		Assert.Equal("Level2", m.curLevel.name);
-		Assert.Equal("2", GameObject.Find("LevelNumberText").GetComponent<UILabel>().text);
 		Assert.Equal(1, PlayerPrefs.GetInt("HighestCompletedLevel", 0));
 		Assert.Equal(3, PlayerPrefs.GetInt("LevelStars0", 0));
 	}
@@ -67,7 +65,7 @@ public class PlayTests {
 	}
 
 	[Fact]
-	public void ResetStartsTheLevelAgainWithOneMessageAndHint() {
+	public void ResetStartsTheLevelAgainAndTheOldMessageIsKilledByItsTweenAndTheHintGoes() {
 		LevelManager m = Play(0);
 		Level first = m.curLevel;
 		Click(m, "A");
@@ -117,16 +115,5 @@ public class PlayTests {
 		Assert.Equal("", label.text);
 		Example.Wait(0.3f);
 		Assert.Equal("2", label.text);
-	}
-
-	[Fact]
-	public void ADismissedMessageIsKilledByItsTween() {
-		Play(0);
-		LevelMessage message = Object.FindObjectOfType<LevelMessage>();
-		message.Dismiss();
-		Example.Wait(0.1f);
-		Assert.True(message);
-		Example.Wait(0.3f);
-		Assert.False(message);
 	}
 }

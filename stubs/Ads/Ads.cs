@@ -14,7 +14,6 @@ namespace FOG2.Events {
 	public class EventAdArgs : EventArgs { public Texture2D Image; public AdInfo AdInfo; }
 }
 
-// Answers a frame later with a blank image of the size asked for and a store link made from the slot and size.
 public class IAS : MonoBehaviour {
 	public static event EventHandler<EventAdArgs> OnAdReceived;
 

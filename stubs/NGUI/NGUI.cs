@@ -32,7 +32,7 @@ public class UILabel : UIWidget {
 }
 
 public class UITexture : UIWidget {
-	public Texture mainTexture;
+	public Texture2D mainTexture;
 }
 
 public class UIButton : MonoBehaviour {
@@ -74,7 +74,6 @@ public class UIPopupList : MonoBehaviour {
 	public string value { get { return mValue; } set { if (mValue != value) { mValue = value; EventDelegate.Execute(onChange); } } }
 }
 
-// An enabled tween plays in its direction over its duration, then turns itself off and runs onFinished.
 public abstract class UITweener : MonoBehaviour {
 	public float duration = 1;
 	public float tweenFactor;
@@ -109,7 +108,6 @@ public class UIGrid : MonoBehaviour {
 	}
 }
 
-// Moves the grid that holds this item so that the item stands at the centre.
 public class UICenterOnChild : MonoBehaviour {
 	public void Recenter() { transform.parent.localPosition = -transform.localPosition; }
 }

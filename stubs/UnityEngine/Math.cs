@@ -37,18 +37,16 @@ namespace UnityEngine {
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(MathF.Min(a.x, b.x), MathF.Min(a.y, b.y), MathF.Min(a.z, b.z)); }
 		public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(MathF.Max(a.x, b.x), MathF.Max(a.y, b.y), MathF.Max(a.z, b.z)); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01(t); }
 
-		// A critically damped spring towards the target, reaching it in about smoothTime.
 		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime) {
 			float omega = 2f / smoothTime, x = omega * Time.deltaTime;
 			float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
-			Vector3 change = current - target, temp = (velocity + omega * change) * Time.deltaTime;
-			velocity = (velocity - omega * temp) * exp;
+			Vector3 change = current - target, temp = (velocity + change * omega) * Time.deltaTime;
+			velocity = (velocity - temp * omega) * exp;
 			return target + (change + temp) * exp;
 		}
 	}
@@ -72,7 +70,6 @@ namespace UnityEngine {
 			float h = degrees * Mathf.Deg2Rad / 2, s = MathF.Sin(h);
 			return new Quaternion(ax * s, ay * s, az * s, MathF.Cos(h));
 		}
-		// Unity's order: around z, then x, then y.
 		public static Quaternion Euler(float x, float y, float z) { return AngleAxis(y, 0, 1, 0) * AngleAxis(x, 1, 0, 0) * AngleAxis(z, 0, 0, 1); }
 		public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 
@@ -117,7 +114,6 @@ namespace UnityEngine {
 			return true;
 		}
 
-		// Slab test: distance along the ray to where it enters the box.
 		public bool IntersectRay(Ray ray, out float distance) {
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			for (int i = 0; i < 3; i++) {

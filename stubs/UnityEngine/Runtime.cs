@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
-	public enum RuntimePlatform { WindowsPlayer, WindowsWebPlayer, Android, IPhonePlayer }
+	public enum RuntimePlatform { WindowsPlayer, Android, IPhonePlayer }
 	public enum KeyCode { LeftShift, RightShift }
 	public struct Touch { public Vector2 deltaPosition; }
 	public struct Resolution { public int width, height; }
@@ -40,7 +40,6 @@ namespace UnityEngine {
 		public static float deltaTime, time;
 	}
 
-	// Set by the host each frame; buttons pressed this frame and the axes last one frame.
 	public static class Input {
 		public static Vector3 mousePosition;
 		public static bool[] held = new bool[3], down = new bool[3];
@@ -58,7 +57,6 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log(object message) { System.Console.WriteLine(message); }
-		public static void LogError(object message) { System.Console.WriteLine("Error: " + message); }
 	}
 
 	public static class Screen {
@@ -83,7 +81,6 @@ namespace UnityEngine {
 		public static void DrawWireCube(Vector3 center, Vector3 size) { }
 	}
 
-	// Looks along its local z, with perspective from the field of view and the screen's shape.
 	public class Camera : Component {
 		public float fieldOfView = 60, farClipPlane = 1000;
 
@@ -106,7 +103,6 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		// The nearest enabled collider that the ray enters; one around the ray's origin is not hit.
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) {
 			hit = new RaycastHit { distance = distance };
 			foreach (Collider c in Engine.Live().SelectMany(g => g.components).OfType<Collider>()) {
@@ -137,11 +133,8 @@ namespace UnityEngine {
 
 	public class Rigidbody : Component { }
 
-	public class Texture : Object {
+	public class Texture2D : Object {
 		public int width, height;
-	}
-
-	public class Texture2D : Texture {
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
 
@@ -158,7 +151,6 @@ namespace UnityEngine {
 		public string text;
 	}
 
-	// A clip's function is its animation event: the message sent to the object when the clip has played.
 	public class AnimationClip : Object {
 		public float length;
 		public string function;
