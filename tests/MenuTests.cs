@@ -86,10 +86,11 @@ public class MenuTests {
 	[Fact]
 	public void TheLoadingBarShowsProgressAndMobileGoesToTheMainMenu() {
 		Scene("LevelSelectScene");
+		TweenPosition done = Add<TweenPosition>();
+		done.enabled = false;
 		LoadingBarManager bar = Add<LoadingBarManager>();
 		bar.spinObject = bar.transform;
-		bar.doneTween = bar.gameObject.AddComponent<TweenPosition>();
-		bar.doneTween.enabled = false;
+		bar.doneTween = done;
 		bar.GetComponent<UISlider>().value = 0;
 		Example.Wait(1.5f);
 		Assert.Equal(1, bar.GetComponent<UISlider>().value);

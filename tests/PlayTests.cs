@@ -53,9 +53,9 @@ public class PlayTests {
 	public void AStarIsLostEachTimeTheBarEmptiesAndAWorseResultIsNotSaved() {
 		LevelManager m = Play(0);
 		m.starTime = 1;
-		Example.Wait(1.2f);
+		Example.Wait(2.2f);
 		LevelScoreManager score = Object.FindObjectOfType<LevelScoreManager>();
-		Assert.True(score.stars[2].transform.FindChild("Border").GetComponent<UITweener>().tweenFactor > 0);
+		Assert.Equal(new[] { false, true, true }, score.stars.Select(s => s.transform.FindChild("Border").GetComponent<UITweener>().tweenFactor > 0));
 		Assert.True(score.progressBar.value > 0.5f);
 		PlayerPrefs.SetInt("LevelStars0", 3);
 		Click(m, "A");
