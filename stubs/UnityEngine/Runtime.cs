@@ -105,7 +105,7 @@ namespace UnityEngine {
 	public static class Physics {
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) {
 			hit = new RaycastHit { distance = distance };
-			foreach (Collider c in Engine.Live().SelectMany(g => g.components).OfType<Collider>()) {
+			foreach (Collider c in Engine.Components().OfType<Collider>()) {
 				float t;
 				Bounds b = c.bounds;
 				if (c.enabled && !b.Contains(ray.origin) && b.IntersectRay(ray, out t) && t <= hit.distance)
@@ -119,9 +119,9 @@ namespace UnityEngine {
 		public abstract Bounds bounds { get; }
 		public Rigidbody attachedRigidbody {
 			get {
-				for (Transform t = transform; t != null; t = t.parent)
-					if (t.GetComponent<Rigidbody>() != null) return t.GetComponent<Rigidbody>();
-				return null;
+				Transform t = transform;
+				while (t != null && t.GetComponent<Rigidbody>() == null) t = t.parent;
+				return t != null ? t.GetComponent<Rigidbody>() : null;
 			}
 		}
 	}
