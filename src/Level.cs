@@ -124,7 +124,8 @@ public class Level : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 		GameObject.FindGameObjectWithTag("LevelManager").SendMessage("NextLevel");
 
-        Advert.GetComponent<AdvertSprite>().ShowNextAd();
+        if (Advert)
+            Advert.GetComponent<AdvertSprite>().ShowNextAd();
 	
     }
 }

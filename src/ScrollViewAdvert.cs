@@ -24,6 +24,11 @@ public class ScrollViewAdvert : MonoBehaviour {
         StartCoroutine(RandomTimeForAdvert());
     }
 
+    private void OnDestroy()
+    {
+        IAS.OnAdReceived -= IAS_OnAdReceived;
+    }
+
     void IAS_OnAdReceived(object sender, EventAdArgs e)
     {
         // Only a 450-pixel-wide image is accepted; ads of other widths, or any ad while not

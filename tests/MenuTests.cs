@@ -203,5 +203,12 @@ public class MenuTests {
 		Assert.Equal("ias://store/MEDIUM_RECTANGLE/0", Application.openedURL);
 		Example.Wait(0.1f);
 		Assert.NotSame(first, texture.mainTexture);
+		advert.visitStore();
+		texture.mainTexture = null;
+		Engine.Load("LevelSelectScene");
+		Add<IAS>("IAS");
+		Add<ScrollViewAdvert>();
+		Example.Wait(0.1f);
+		Assert.Null(texture.mainTexture);
 	}
 }
