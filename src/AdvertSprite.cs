@@ -44,8 +44,7 @@ public class AdvertSprite : MonoBehaviour
 		}
 		if(AdvertTexture != null)
 		{
-			UITexture a = GetComponent<UITexture>();
-			a.mainTexture = AdvertTexture;
+			GetComponent<UITexture>().mainTexture = AdvertTexture;
 		}
 		
 	}
