@@ -22,8 +22,8 @@ public class LevelSelectPopulator : MonoBehaviour {
 				// step right.
 				if( i % 3 == 0)
 				{
-					GameObject go1 = NGUITools.AddChild(grid.gameObject, advertSlot);
-					go1.transform.position += new Vector3(i+AdvertsUsed, 0, 0);
+					GameObject advert = NGUITools.AddChild(grid.gameObject, advertSlot);
+					advert.transform.position += new Vector3(i+AdvertsUsed, 0, 0);
 					AdvertsUsed++;
 				}
 			}
