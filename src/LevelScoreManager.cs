@@ -35,7 +35,7 @@ public class LevelScoreManager : MonoBehaviour {
 
 	public void LevelComplete() {
 		// starIndex is zero-based, so index 2 means three stars and index -1 means none.
-		int newStars = (starIndex+1);
+		int newStars = starIndex+1;
 
 		int savedStars = PlayerPrefs.GetInt("LevelStars" + levelIndex.ToString(), 0);
 
